@@ -154,15 +154,14 @@ public class GM_Script : MonoBehaviour
 			UsedTexture [1] = texturesFoto.Length - 1;
 		}
 
-		// Only values strictly above the length reset to 0, so a saved value equal to
-		// texturesTable.Length is kept.
+		// A saved index past the end of the list resets to 0.
 		UsedTextureTabel = PlayerPrefs.GetInt ("UsedTextureTable", 0);
-		if (UsedTextureTabel > texturesTable.Length) {
+		if (UsedTextureTabel >= texturesTable.Length) {
 			UsedTextureTabel = 0;
 		}
 
 		UsedTextureBoard = PlayerPrefs.GetInt ("UsedTextureBoard", 0);
-		if (UsedTextureBoard > texturesTile.Length) {
+		if (UsedTextureBoard >= texturesTile.Length) {
 			UsedTextureBoard = 0;
 		}
 
