@@ -126,7 +126,7 @@ public static partial class Program
 			if (t.rotation.eulerAngles.sqrMagnitude > 0)
 				s.Append (" rotation " + t.rotation.eulerAngles);
 			Add (s, o.GetComponent<TextMesh> (), m => " text \"" + m.text + "\" " + m.color);
-			Add (s, o.GetComponent<Text> (), m => " text \"" + (m.text.Length > 40 ? m.text.Substring (0, 40) + "..." : m.text) + "\"");
+			Add (s, o.GetComponent<Text> (), m => " text \"" + (m.text.Length > 40 ? m.text.Substring (0, 40) + "..." : m.text) + "\" " + m.color);
 			Add (s, o.GetComponent<Renderer> (), r => (r.enabled ? "" : " disabled") +
 				(r.sharedMaterial?.mainTexture != null ? " texture " + r.sharedMaterial.mainTexture.name + " offset " + r.sharedMaterial.mainTextureOffset : ""));
 			Add (s, o.GetComponent<Button> (), b => b.interactable ? " interactable" : " not interactable");
