@@ -38,7 +38,7 @@ public static partial class Program
 	}
 
 	static Texture[] Textures (string name, int count, int first = 0) =>
-		Enumerable.Range (first, count).Select (i => (Texture)new Texture2D (4, 4) { name = name + i }).ToArray ();
+		Enumerable.Range (first, count).Select (i => new Texture { name = name + i }).ToArray ();
 
 	static AudioClip[] Clips (string name) => new[] { new AudioClip { name = name + "0" }, new AudioClip { name = name + "1" } };
 

@@ -39,13 +39,7 @@ namespace UnityEngine
 			return (T)(Object)clone;
 		}
 
-		public static void Destroy (Object obj)
-		{
-			if (obj is GameObject go)
-				Engine.Destroy (go);
-			else if (obj != null)
-				obj.destroyed = true;
-		}
+		public static void Destroy (GameObject obj) => Engine.Destroy (obj);
 
 		public static void DontDestroyOnLoad (Object target)
 		{

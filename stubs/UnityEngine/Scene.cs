@@ -10,17 +10,6 @@ namespace UnityEngine
 	{
 	}
 
-	public class Texture2D : Texture
-	{
-		public readonly int width, height;
-
-		public Texture2D (int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
-	}
-
 	public class Material : Object
 	{
 		public Texture mainTexture;
