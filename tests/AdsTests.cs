@@ -36,7 +36,7 @@ public class AdsTests : GameTest
 	{
 		Start ("15Th_", "PuzzleSize=3");
 		for (int game = 0; game < 3; game++) {
-			WaitFor (() => UnityEngine.GameObject.Find ("Moves")?.GetComponent<UnityEngine.TextMesh> ().text == "000");
+			WaitForShuffle ();
 			GM.InterstitialTimer = 0;
 			if (game == 0)
 				GM.InterstitialPrevShown = false;

@@ -53,6 +53,9 @@ public abstract class GameTest : IDisposable
 		Assert.True (done ());
 	}
 
+	// The shuffle is over when the moves counter reads 000.
+	protected void WaitForShuffle () => WaitFor (() => GameObject.Find ("Moves")?.GetComponent<TextMesh> ().text == "000");
+
 	protected string Pref (string key) =>
 		File.ReadAllLines (prefsFile).FirstOrDefault (l => l.StartsWith (key + "="))?.Substring (key.Length + 1);
 
@@ -79,7 +82,7 @@ public abstract class GameTest : IDisposable
 	// it in a line; an empty centre is first moved to the side.
 	protected (Vector2 empty, Tile_Script next, Tile_Script far) Line ()
 	{
-		WaitFor (() => Part<TextMesh> ("Moves").text == "000");
+		WaitForShuffle ();
 		if (EmptyCell () == new Vector2 (1, 1)) {
 			TapCell (0, 1);
 			Run ("wait 0.2");

@@ -9,7 +9,7 @@ public class PauseTests : GameTest
 	public void Pause_menu_stops_the_timer_sets_volumes_and_board_and_quitting_adds_to_the_totals ()
 	{
 		Start ("15Th_", "PuzzleSize=3", "MusicVolume=-10", "SoundVolume=-4");
-		WaitFor (() => Part<TextMesh> ("Moves").text == "000");
+		WaitForShuffle ();
 		var e = EmptyCell ();
 		TapCell (e.x == 0 ? 1 : e.x - 1, e.y);
 		Run ("wait 1.5", "key Escape");

@@ -8,7 +8,7 @@ public class PuzzleTests : GameTest
 	public void Classic_puzzle_is_cut_shuffled_solved_by_taps_and_keeps_its_records ()
 	{
 		Start ("15Th_", "PuzzleSize=3", "Foto=1", "UsedTexture_Foto=1");
-		WaitFor (() => Part<TextMesh> ("Moves").text == "000");
+		WaitForShuffle ();
 		Assert.Equal ("00:00", Part<TextMesh> ("Timer").text);
 		var tiles = Tiles ();
 		Assert.Equal (8, tiles.Count);

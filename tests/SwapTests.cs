@@ -12,7 +12,7 @@ public class SwapTests : GameTest
 		Assert.True (Drawn ("label \"Tap Screen\""));
 		Assert.All (Tiles (), t => Assert.Equal (t.correctPosition, t.currentPosition));
 		Run ("tap 540 960");
-		WaitFor (() => Part<TextMesh> ("Moves").text == "000");
+		WaitForShuffle ();
 		Assert.Contains (Tiles (), t => t.currentPosition != t.correctPosition);
 
 		var first = Tiles ().First (t => t.currentPosition == new Vector2 (0, 0));
@@ -46,7 +46,7 @@ public class SwapTests : GameTest
 	{
 		Start ("Switch", "PuzzleSize=3", "GameMode=3");
 		Run ("tap 540 960");
-		WaitFor (() => Part<TextMesh> ("Moves").text == "000");
+		WaitForShuffle ();
 		var board = Tiles ().Select (t => t.currentPosition).ToList ();
 		TapCell (0, 0);
 		TapCell (2, 1);

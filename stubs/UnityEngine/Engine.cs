@@ -77,8 +77,7 @@ namespace UnityEngine
 				Call (b, "Update");
 			foreach (var t in timers.ToList ().Where (t => t.due <= Time.clock + 1e-6)) {
 				timers.Remove (t);
-				if (t.owner)
-					Call (t.owner, t.method);
+				Call (t.owner, t.method);
 			}
 			foreach (var r in routines.ToList ().Where (r => r.frame < frame && r.wake <= Time.clock + 1e-6))
 				Step (r);
