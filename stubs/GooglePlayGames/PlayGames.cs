@@ -1,6 +1,7 @@
 // Stand-in for the Play Games plugin (GooglePlayGames): Authenticate signs a local player in at once,
-// SignOut signs out; reported scores and achievement progress are printed and kept, and the
-// achievement and leaderboard lists print what was kept. No service is reached.
+// SignOut signs out; reported scores and achievement progress are printed and kept (an achievement
+// keeps the highest progress reported for it), and the achievement and leaderboard lists print what
+// was kept. No service is reached.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -43,7 +44,9 @@ namespace GooglePlayGames
 
 		public void ReportProgress (string achievementID, double value, Action<bool> callback)
 		{
-			progress [achievementID] = value;
+			double kept;
+			if (!progress.TryGetValue (achievementID, out kept) || value > kept)
+				progress [achievementID] = value;
 			Console.WriteLine ("[games] progress " + achievementID + " " + value);
 			callback (true);
 		}
