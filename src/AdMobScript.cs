@@ -174,8 +174,6 @@ public class AdMobScript : MonoBehaviour {
 		// when the request was made.
 		ShowInterstitial();
 
-		this.interstitial.Destroy();
-
 		// Clearing TimerPause lets Update request again once this new countdown runs out.
 		GM_Script.instance.InterstitialTimer = TimeAfterShow;
 		TimerPause = false;
@@ -184,6 +182,7 @@ public class AdMobScript : MonoBehaviour {
 
 	public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
+		this.interstitial.Destroy();
 		GM_Script.instance.InterstitialTimer = TimeAfterError;
 		TimerPause = false;
 
@@ -195,6 +194,7 @@ public class AdMobScript : MonoBehaviour {
 
 	void HandleInterstitialClosed(object sender, EventArgs args)
 	{
+		this.interstitial.Destroy();
 	}
 
 	public void HandleInterstitialLeftApplication(object sender, EventArgs args)

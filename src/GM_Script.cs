@@ -119,10 +119,12 @@ public class GM_Script : MonoBehaviour
 			instance = this;
 		
 		//If instance already exists and it's not this:
-		else if (instance != this)
+		else if (instance != this) {
 			
 			//Then destroy this. This enforces our singleton pattern, meaning there can only ever be one instance of a GameManager.
 			Destroy (gameObject);
+			return;
+		}
 
 
 		// Frame rate is capped at 60 for the whole application.
