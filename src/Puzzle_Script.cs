@@ -163,7 +163,7 @@ public class Puzzle_Script : MonoBehaviour {
 
 					worldTilePos [x, y] = new Vector2 (worldPosX * addx, worldPosY * addy);
 
-					tiles [i] = (GameObject)Instantiate (tile, new Vector3 (worldTilePos [x, y].x, worldTilePos [x, y].y, 0), tile.transform.rotation);
+					tiles [i] = Instantiate (tile, new Vector3 (worldTilePos [x, y].x, worldTilePos [x, y].y, 0), tile.transform.rotation);
 
 					tiles [i].GetComponent<Tile_Script> ().correctPosition = new Vector2 (x, y);
 					tiles [i].GetComponent<Tile_Script> ().currentPosition = new Vector2 (x, y);

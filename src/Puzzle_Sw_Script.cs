@@ -129,7 +129,7 @@ public class Puzzle_Sw_Script : MonoBehaviour
 
                 worldTilePos[posX, posY] = new Vector2(xPos * newSizeX, yPos * newSizeY);
 
-                tiles[count] = Instantiate(tile, new Vector3(worldTilePos[posX, posY].x, worldTilePos[posX, posY].y), tile.transform.rotation) as GameObject;
+                tiles[count] = Instantiate(tile, new Vector3(worldTilePos[posX, posY].x, worldTilePos[posX, posY].y), tile.transform.rotation);
 
                 tiles[count].GetComponent<Tile_Script>().correctPosition = new Vector2(posX, posY);
                 tiles[count].GetComponent<Tile_Script>().currentPosition = new Vector2(posX, posY);
@@ -786,19 +786,19 @@ public class Puzzle_Sw_Script : MonoBehaviour
             // 1504.
             int top = ((Screen.height - Screen.width) / 2 + Screen.width + 4);
             GUIStyle sty = new GUIStyle(GUI.skin.button);
-            sty.fontSize = ((int)Screen.height / 30);
+            sty.fontSize = Screen.height / 30;
             sty.normal.textColor = Color.cyan;
-            if (GUI.Button(new Rect(2, top, Screen.width / 3 - 4, (int)Screen.height / 13), "Play Again", sty))
+            if (GUI.Button(new Rect(2, top, Screen.width / 3 - 4, Screen.height / 13), "Play Again", sty))
             {
                 Restart = true;
             }
 
-            if (GUI.Button(new Rect(Screen.width / 3 + 1, top, Screen.width / 3 - 4, (int)Screen.height / 13), "Next Photo", sty))
+            if (GUI.Button(new Rect(Screen.width / 3 + 1, top, Screen.width / 3 - 4, Screen.height / 13), "Next Photo", sty))
             {
                 NextFoto = true;
             }
 
-            if (GUI.Button(new Rect(Screen.width / 3 * 2 + 1, top, Screen.width / 3 - 4, (int)Screen.height / 13), "Main Menu", sty))
+            if (GUI.Button(new Rect(Screen.width / 3 * 2 + 1, top, Screen.width / 3 - 4, Screen.height / 13), "Main Menu", sty))
             {
                 Quit = true;
             }
@@ -807,7 +807,7 @@ public class Puzzle_Sw_Script : MonoBehaviour
         if (waitingTap && !Pause)
         {
             GUIStyle waitSty = new GUIStyle(GUI.skin.button);
-            waitSty.fontSize = (int)(Screen.height / 30);
+            waitSty.fontSize = Screen.height / 30;
             waitSty.normal.textColor = Color.cyan;
 
             int top = ((Screen.height - Screen.width) / 2 + Screen.width + 6);
@@ -938,12 +938,12 @@ public class Puzzle_Sw_Script : MonoBehaviour
             // seconds, so 125 s reads "02:05". From an hour on, "88:88" is shown.
             timer += Time.deltaTime;
             int Seconds = Mathf.RoundToInt(timer);
-            string minutes = (string.Empty + (int)(Seconds / 60));
+            string minutes = string.Empty + Seconds / 60;
             if (minutes.Length == 1)
             {
                 minutes = "0" + minutes;
             }
-            string seconds = (string.Empty + (int)(Seconds % 60));
+            string seconds = string.Empty + Seconds % 60;
             if (seconds.Length == 1)
             {
                 seconds = "0" + seconds;
