@@ -36,7 +36,7 @@ public class AdMobScript : MonoBehaviour {
 
 		// Gives at least 12 seconds before the first automatic request, even if the shared timer
 		// had run lower.
-		if(GM_Script.instance.InterstitialTimer<12f)GM_Script.instance.InterstitialTimer = 12f;;
+		if(GM_Script.instance.InterstitialTimer<12f)GM_Script.instance.InterstitialTimer = 12f;
 		TimerPause = false;
 
 
@@ -47,14 +47,12 @@ public class AdMobScript : MonoBehaviour {
 	public void RequestBanner()
 	{
 
-		string adUnitId = IdBanner;
-
 		if(isBigBanner)
 		{
-			this.bannerView = new BannerView(adUnitId, AdSize.MediumRectangle, AdPosition.Top);
+			this.bannerView = new BannerView(IdBanner, AdSize.MediumRectangle, AdPosition.Top);
 		}else
 		{
-			this.bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
+			this.bannerView = new BannerView(IdBanner, AdSize.SmartBanner, AdPosition.Bottom);
 		}
 		
 
@@ -103,10 +101,8 @@ public class AdMobScript : MonoBehaviour {
 		 if(GM_Script.instance.No_AdsIAPOwned==1)return;
 
 
-		string adUnitId = IdInterstitial;
-
 		// Create an interstitial.
-		this.interstitial = new InterstitialAd(adUnitId);
+		this.interstitial = new InterstitialAd(IdInterstitial);
 
 		// Called when an ad request has successfully loaded.
 		this.interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
@@ -126,13 +122,9 @@ public class AdMobScript : MonoBehaviour {
 
 	private AdRequest createAdRequest()
 	{
-		AdRequest request;
-
 		// Create an empty ad request.
-		request = new AdRequest.Builder()
+		return new AdRequest.Builder()
 		.Build();
-
-		return request;
 	}
 
 	private void ShowInterstitial()
