@@ -12,7 +12,7 @@ public class ButtonGM : MonoBehaviour {
 	private float speed=6.0f;
 	void Start () {
 		// Snaps straight to the end state so the tile does not animate on scene load.
-		if(GM_Script.instance.GameMode == CurrentObject()){
+		if(GM_Script.instance.GameMode == TileMode()){
 			gameObject.GetComponentInChildren<TextMesh>().color = active;
 			gameObject.transform.localScale = activeScale;
 			lerfFactor=1.0f;
@@ -27,7 +27,7 @@ public class ButtonGM : MonoBehaviour {
 	/// Maps this tile's GameObject name to a mode index; any name other than the three listed
 	/// yields 3, so renaming a tile silently changes its mode.
 	/// </summary>
-	int CurrentObject(){
+	int TileMode(){
 		if(gameObject.name == "Tile_Mode_Cl")return 0;
 		if(gameObject.name == "Tile_Mode_Jm")return 1;
 		if(gameObject.name == "Tile_Mode_Sw")return 2;
@@ -35,7 +35,7 @@ public class ButtonGM : MonoBehaviour {
 	}
 
 	public void Action(){
-		GM_Script.instance.GameMode = CurrentObject();
+		GM_Script.instance.GameMode = TileMode();
 		// Persist before refreshing the preview so the saved mode matches what is shown.
 		GM_Script.instance.SaveOptions();
 		Preview.GetComponent<FotoPreview>().SendMessage("UpdateFoto");
@@ -44,8 +44,7 @@ public class ButtonGM : MonoBehaviour {
 
 
 	void Update () {
-		int a=CurrentObject();
-		if(GM_Script.instance.GameMode == a){
+		if(GM_Script.instance.GameMode == TileMode()){
 			if(lerfFactor < 1.0f) { 
 				// At speed 6 the fade takes about 1/6 second; e.g. at 60 fps each frame adds 0.1,
 				// reaching 1 in ten frames.

@@ -191,10 +191,10 @@ public class Puzzle_Sw_Script : MonoBehaviour
         Vector2 hitPos = tiles[hitedTileID1].GetComponent<Tile_Script>().currentPosition;
         Vector2 hitedPos2 = hitPos;
 
-        int Dim = Random.Range(0, 2);
-        int Rmnus = Random.Range(0, 2);
+        int dirX = Random.Range(0, 2);
+        int dirY = Random.Range(0, 2);
 
-        if (Dim == 0)
+        if (dirX == 0)
         {
             hitedPos2.x += 1;
         }
@@ -205,7 +205,7 @@ public class Puzzle_Sw_Script : MonoBehaviour
         if (hitedPos2.x < 0) hitedPos2.x = 1;
         if (hitedPos2.x >= size) hitedPos2.x = (size - 2);
 
-        if (Rmnus == 0)
+        if (dirY == 0)
         {
             hitedPos2.y += 1;
         }
