@@ -533,32 +533,32 @@ public class Puzzle_Script : MonoBehaviour {
 
 				int time = Mathf.RoundToInt (timer);
 
-				int[] Time;
-				int[] Turns;
+				int[] times;
+				int[] turnsTable;
 
 				if (GM_Script.instance.GameMode == 0) {
-					Time = GM_Script.instance.Time15th;
-					Turns = GM_Script.instance.Turns15th;
+					times = GM_Script.instance.Time15th;
+					turnsTable = GM_Script.instance.Turns15th;
 				} else {
-					Time = GM_Script.instance.Time15thJump;
-					Turns = GM_Script.instance.Turns15thJump;
+					times = GM_Script.instance.Time15thJump;
+					turnsTable = GM_Script.instance.Turns15thJump;
 				}
 
 				// Zero means no record yet. Otherwise the lower value wins. Time is in whole
 				// seconds.
-				if (Time [size - 3] == 0) {
-					Time [size - 3] = time;
+				if (times [size - 3] == 0) {
+					times [size - 3] = time;
 					ImprovedTime = true;
-				} else if (Time [size - 3] > time) {
-					Time [size - 3] = time;
+				} else if (times [size - 3] > time) {
+					times [size - 3] = time;
 					ImprovedTime = true;
 				}
 
-				if (Turns [size - 3] == 0) {
-					Turns [size - 3] = turns;
+				if (turnsTable [size - 3] == 0) {
+					turnsTable [size - 3] = turns;
 					ImprovedTurns = true;
-				} else if (Turns [size - 3] > turns) {
-					Turns [size - 3] = turns;
+				} else if (turnsTable [size - 3] > turns) {
+					turnsTable [size - 3] = turns;
 					ImprovedTurns = true;
 				}  
 
@@ -684,31 +684,31 @@ public class Puzzle_Script : MonoBehaviour {
 			}
 
 			// Buttons
-			int hbtw = (Screen.height - Screen.width)/2+Screen.width+4;
+			int top = (Screen.height - Screen.width)/2+Screen.width+4;
 			GUIStyle buttonStyle = new GUIStyle (GUI.skin.button);
 			buttonStyle.fontSize = Screen.height / 30;
 			buttonStyle.normal.textColor = Color.cyan;
 
 			if (useFoto == 0) {
-				if (GUI.Button(new Rect(2, hbtw, Screen.width / 2 - 4, Screen.height / 13), "Play Again", buttonStyle)) {
+				if (GUI.Button(new Rect(2, top, Screen.width / 2 - 4, Screen.height / 13), "Play Again", buttonStyle)) {
 					Restart = true;
 				}
 
-				if (GUI.Button(new Rect(Screen.width / 2 + 1, hbtw, Screen.width / 2 - 4, Screen.height / 13), "Main Menu", buttonStyle)) {
+				if (GUI.Button(new Rect(Screen.width / 2 + 1, top, Screen.width / 2 - 4, Screen.height / 13), "Main Menu", buttonStyle)) {
 					Quit = true;
 				}
 				// In tile mode there is no next-photo button, so the flag is kept false.
 				NextFoto = false;
 			} else {
-				if (GUI.Button(new Rect(2, hbtw, Screen.width / 3 - 4, Screen.height / 13), "Play Again", buttonStyle)) {
+				if (GUI.Button(new Rect(2, top, Screen.width / 3 - 4, Screen.height / 13), "Play Again", buttonStyle)) {
 					Restart = true;
 				}
 
-				if (GUI.Button(new Rect(Screen.width / 3 + 1, hbtw, Screen.width / 3 - 4, Screen.height / 13), "Next Photo", buttonStyle)) {
+				if (GUI.Button(new Rect(Screen.width / 3 + 1, top, Screen.width / 3 - 4, Screen.height / 13), "Next Photo", buttonStyle)) {
 					NextFoto = true;
 				}
 
-				if (GUI.Button(new Rect(Screen.width / 3 * 2 + 1, hbtw, Screen.width / 3 - 4, Screen.height / 13), "Main Menu", buttonStyle)) {
+				if (GUI.Button(new Rect(Screen.width / 3 * 2 + 1, top, Screen.width / 3 - 4, Screen.height / 13), "Main Menu", buttonStyle)) {
 					Quit = true;
 				}
 			}
